@@ -1,0 +1,30 @@
+// Stand-in for the level-manager asset: the level configuration that the host sets, and levels
+// marked completed in PlayerPrefs.
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+namespace MadLevelManager
+{
+	public static class MadLevel
+	{
+		public enum Type { Level }
+
+		// The levels in order, each with its type.
+		public static List<KeyValuePair<string, Type>> configuration = new List<KeyValuePair<string, Type>>();
+
+		public static bool HasNext(Type type)
+		{
+			int current = configuration.FindIndex(l => l.Key == Application.loadedLevelName);
+			return configuration.Skip(current + 1).Any(l => l.Value == type);
+		}
+	}
+
+	public static class MadLevelProfile
+	{
+		public static void SetCompleted(string levelName, bool completed)
+		{
+			PlayerPrefs.SetInt(levelName + " completed", completed ? 1 : 0);
+		}
+	}
+}
