@@ -11,12 +11,12 @@ namespace MadLevelManager
 		public enum Type { Level }
 
 		// The levels in order, each with its type.
-		public static List<KeyValuePair<string, Type>> configuration = new List<KeyValuePair<string, Type>>();
+		public static List<(string name, Type type)> configuration = new List<(string name, Type type)>();
 
 		public static bool HasNext(Type type)
 		{
-			int current = configuration.FindIndex(l => l.Key == Application.loadedLevelName);
-			return configuration.Skip(current + 1).Any(l => l.Value == type);
+			int current = configuration.FindIndex(l => l.name == Application.loadedLevelName);
+			return configuration.Skip(current + 1).Any(l => l.type == type);
 		}
 	}
 

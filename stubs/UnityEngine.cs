@@ -253,7 +253,7 @@ namespace UnityEngine
 
 	public enum KeyCode { Escape, LeftArrow, RightArrow, B, C, E, M, R, S, V }
 
-	public enum TextAnchor { UpperLeft, MiddleCenter }
+	public enum TextAnchor { MiddleCenter }
 
 	public class GUIStyle
 	{
@@ -366,16 +366,16 @@ namespace UnityEngine
 	public static class Application
 	{
 		// The scenes in build order, each with the code that builds it.
-		public static List<KeyValuePair<string, Action>> levels = new List<KeyValuePair<string, Action>>();
+		public static List<(string name, Action build)> levels = new List<(string name, Action build)>();
 		public static int loadedLevel;
 		public static bool quit;
 		static int pending = -1;
 
-		public static string loadedLevelName { get { return levels[loadedLevel].Key; } }
+		public static string loadedLevelName { get { return levels[loadedLevel].name; } }
 
 		public static void LoadLevel(string name)
 		{
-			LoadLevel(levels.FindIndex(l => l.Key == name));
+			LoadLevel(levels.FindIndex(l => l.name == name));
 		}
 
 		public static void LoadLevel(int index)
@@ -421,7 +421,7 @@ namespace UnityEngine
 				MonoBehaviour.routines.Clear();
 				loadedLevel = pending;
 				pending = -1;
-				levels[loadedLevel].Value();
+				levels[loadedLevel].build();
 				Console.WriteLine("loaded " + loadedLevelName);
 			}
 		}

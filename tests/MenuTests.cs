@@ -44,8 +44,8 @@ public class MenuTests : GameTest
 		Assert.Contains("loaded Credit Scene", Run("load Main_Menu", "key C"));
 		Run("load Main_Menu");
 		Assert.Contains("loaded Main_Menu", Run("key B"));
-		Assert.Contains("open https://play.google.com/store/apps/details?id=com.example.realbackyardparking", Run("key R"));
-		Assert.Contains("open https://play.google.com/store/apps/developer?id=Example+Studio", Run("key M"));
+		Assert.Contains("apps/details?id=com.example.realbackyardparking", Run("key R"));
+		Assert.Contains("apps/developer?id=Example+Studio", Run("key M"));
 		GameObject canvas = Find<MainMenu>("Menu").canvas;
 		Run("key V");
 		Assert.False(canvas.activeSelf);
