@@ -21,10 +21,10 @@ public class LevelTests : GameTest
 		PlayerPrefs.SetInt("Cars", 1);
 		Run("load Level 1", "axis Vertical 1", "wait 1");
 		Assert.Equal("Car 2", Car().gameObject.name);
-		Transform cam = Find<CamManager>("MainCamera").transform;
-		Assert.Equal(7, Find<CamManager>("MainCamera").dist, 3);
-		Assert.Equal(Car().transform.position.z - 7, cam.position.z, 3);
-		Assert.Equal(3, cam.position.y);
+		CamManager cam = Find<CamManager>("MainCamera");
+		Assert.Equal(7, cam.dist, 3);
+		Assert.Equal(Car().transform.position.z - 7, cam.transform.position.z, 3);
+		Assert.Equal(3, cam.transform.position.y);
 	}
 
 	[Fact]
