@@ -41,6 +41,7 @@ public class LevelTests : GameTest
 	[Fact]
 	public void GasMovesTheEasedButtonsTurnAndTheBrakeSlows()
 	{
+		PlayerPrefs.SetInt("Control", 2);
 		Run("load Level 1", "axis Vertical 1", "wait 1");
 		Assert.True(Car().Speed > 7);
 		Assert.True(Car().transform.position.z > 3);
@@ -127,6 +128,8 @@ public class LevelTests : GameTest
 		Assert.True(marker.enabled);
 		Run("wait 0.1");
 		Assert.False(marker.enabled);
+		Run("hit Cone", "wait 1");
+		Assert.True(marker.enabled);
 	}
 
 	[Fact]

@@ -32,9 +32,9 @@ public class Exit : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		// 1 is steering wheel and 2 is buttons, as saved by Settings; any other value leaves the
-		// car's settings alone.
-		CarOptions = PlayerPrefs.GetInt("Control");
+		// 1 is steering wheel (the default, as in Settings) and 2 is buttons; any other value leaves
+		// the car's settings alone.
+		CarOptions = PlayerPrefs.GetInt("Control",1 );
 		
 		
 		left = GameObject.FindGameObjectWithTag("Left");

@@ -16,9 +16,8 @@ public class cone : MonoBehaviour {
 	void Update () 
 	{
 	
-		// While set, shows the hit marker and starts a coroutine every frame; the first to finish
-		// clears the marker and the flag.
-		if(set)
+		// When set, shows the hit marker and starts one coroutine that clears the marker and the flag.
+		if(set && !coneGUI.enabled)
 		{
 			
 			coneGUI.enabled = true;
