@@ -3,7 +3,7 @@ using UnityEngine;
 public class CarChange : MonoBehaviour
 {
 
-	private GameObject objects;
+	private GameObject player;
 	private float click;
 	private CamManager cam;
 
@@ -26,8 +26,8 @@ public class CarChange : MonoBehaviour
 		right = GameObject.FindGameObjectWithTag ("Right");
 		cam = GetComponent<CamManager> ();
 
-		objects = GameObject.FindGameObjectWithTag ("Player");
-		SetActiveObject (objects);
+		player = GameObject.FindGameObjectWithTag ("Player");
+		SetActiveObject (player);
 	}
 
 	// Follow the car with the camera and show the camera and reset buttons
@@ -37,9 +37,9 @@ public class CarChange : MonoBehaviour
 		centeredStyle.alignment = TextAnchor.MiddleCenter;
 
 		// OnGUI can run several times per frame, so these settings are reapplied on each call.
-		objects.GetComponent<CarControllerV2> ().canControl = true;
+		player.GetComponent<CarControllerV2> ().canControl = true;
 		GetComponent<CamManager> ().enabled = true;
-		GetComponent<CamManager> ().target = objects;
+		GetComponent<CamManager> ().target = player;
 		GetComponent<CamManager> ().dist = size;
 		GUI.skin = camSkin;
 		if (GUI.Button (new Rect (Screen.width - 240, 250, 150, 150), string.Empty)) {
@@ -65,7 +65,7 @@ public class CarChange : MonoBehaviour
 	{
 		// Kept when the car has no renderers.
 		size = cameraDistance;
-		Renderer[] renderers = objects.GetComponentsInChildren<Renderer>();
+		Renderer[] renderers = player.GetComponentsInChildren<Renderer>();
 		if (renderers.Length > 0) {
 			// Sorts by bounds diagonal, largest first, so the distance comes from the biggest
 			// renderer; a 4×2×2 bounds gives about 4.9.
