@@ -41,7 +41,7 @@ public class Counter : MonoBehaviour {
 	}
 	
 	
-	void Exchange()
+	void CountDown()
 	{
 		
 		// Cleared by Exit on a crash or finish to freeze the clock.
@@ -70,7 +70,7 @@ public class Counter : MonoBehaviour {
 	IEnumerator TimerStart()
 	{
 		yield return new WaitForSeconds(2f);
-		Exchange();
+		CountDown();
 		
 	}
 		
