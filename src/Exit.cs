@@ -14,7 +14,7 @@ public class Exit : MonoBehaviour {
 	
 	GameObject left;
 	GameObject right;
-	GameObject breakPedal;
+	GameObject brakePedal;
 	public bool SetController;
 	
 	
@@ -41,7 +41,7 @@ public class Exit : MonoBehaviour {
 		
 		right = GameObject.FindGameObjectWithTag("Right");
 		
-		breakPedal = GameObject.FindGameObjectWithTag("BrakePedal");
+		brakePedal = GameObject.FindGameObjectWithTag("BrakePedal");
 		
 		GameObject timer = GameObject.FindGameObjectWithTag("Timer");
 		
@@ -58,7 +58,7 @@ public class Exit : MonoBehaviour {
 		speed = car.Speed;
 		
 		
-		breakDefPosition = breakPedal.transform.position;
+		breakDefPosition = brakePedal.transform.position;
 		leftPosition = new Vector3 (.1f,.13f,0);
 		
 	}
@@ -131,7 +131,7 @@ public class Exit : MonoBehaviour {
 				{
 					right.SetActive(false);
 				}
-				breakPedal.transform.position = breakDefPosition;
+				brakePedal.transform.position = breakDefPosition;
 				
 				
 				car.useAccelerometerForSteer = false;
@@ -152,7 +152,7 @@ public class Exit : MonoBehaviour {
 					right.SetActive(true);
 				}
 				
-				breakPedal.transform.position = breakDefPosition;
+				brakePedal.transform.position = breakDefPosition;
 				
 				car.useAccelerometerForSteer = false;
 				car.steeringWheelControl = false;
