@@ -4,8 +4,8 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-// The start: plays the engine's part. It builds each scene, loads Main_Menu, then reads the
-// player's input one command a line and runs a frame after each.
+// Plays the engine's part: builds each scene, loads Main_Menu, then reads the player's input one
+// command a line and runs a frame after each.
 public static class Program
 {
 	public static void Main()
